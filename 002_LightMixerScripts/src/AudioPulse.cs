@@ -56,15 +56,14 @@ namespace LightMixer.Scripts
             int n1 = Mathf.FloorToInt(fLow * 512 / fMax);
             int n2 = Mathf.FloorToInt(fHigh * 512 / fMax);
 
-            // n2 is excluded, so a fHigh of fMax never indexes bin 512.
-            for (int i = n1; i < n2; i++)
+            // Sums the bins n1 to n2, the ones it divides by below.
+            for (int i = n1; i <= n2; i++)
             {
                 totalV += this.spectrum[i];
             }
 
 
-            // Divides by one more than the bins summed, so the result is slightly below the true
-            // mean; equal bounds give zero, not a division by zero.
+            // The mean of the bins summed.
             v = totalV / (n2 - n1 + 1);
 
             return v * 1000; // for use with ligts, we need to normalize
