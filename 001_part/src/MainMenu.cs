@@ -10,6 +10,7 @@ public class MainMenu : MonoBehaviour
     [Header("UI Panels")]
     public GameObject RateUs;
     public GameObject ExitDialog;
+    public GameObject LevelSelection;
 
     // Use this for initialization
     void Start()
@@ -47,6 +48,7 @@ public class MainMenu : MonoBehaviour
 
     public void PlayBtn()
     {
+        LevelSelection.SetActive(true);
     }
 
     public void Exit()
