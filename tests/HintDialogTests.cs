@@ -25,6 +25,7 @@ public class HintDialogTests : Play
 		Assert.Equal("Find the glowing lights.", hint.text);
 		Assert.Null(Find("Ok"));
 		Program.Tap("Next");
+		Assert.False(Program.Tap("Next"));
 		ReadHints();
 		Assert.Equal("Reach the exit.", hint.text);
 		Assert.Null(Find("Next"));

@@ -87,6 +87,7 @@ public class TalkInstruction : MonoBehaviour
 	
 	public void nextTalk()
 	{
+		NextBtn.SetActive(false);
 		TalkVal++;
 		ShowInstruction();
 	}
