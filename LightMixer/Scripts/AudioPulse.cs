@@ -53,8 +53,8 @@ namespace LightMixer.Scripts
             AudioListener.GetSpectrumData(this.spectrum, 0, FFTWindow.BlackmanHarris);
             // Maps a frequency to one of the 512 bins; with fMax 24000, 200 Hz gives bin 4 and
             // 1200 Hz gives bin 25.
-            int n1 = Mathf.FloorToInt(fLow * 512 / fMax);
-            int n2 = Mathf.FloorToInt(fHigh * 512 / fMax);
+            int n1 = Mathf.FloorToInt(fLow * spectrum.Length / fMax);
+            int n2 = Mathf.FloorToInt(fHigh * spectrum.Length / fMax);
 
             // Sums the bins n1 to n2, the ones it divides by below.
             for (int i = n1; i <= n2; i++)
@@ -109,7 +109,7 @@ namespace LightMixer.Scripts
                     case 1:
                         // Values at or above Max switch the light off rather than clamping it, so
                         // peaks produce a blackout.
-                        if ((float)bassValue < Max)
+                        if (bassValue < Max)
                         {
                             this.gameObject.GetComponent<Light>().intensity = (float)bassValue;
                         }
@@ -119,7 +119,7 @@ namespace LightMixer.Scripts
                         }
                         break;
                     case 2:
-                        if ((float)midsValue < Max)
+                        if (midsValue < Max)
                         {
                             this.gameObject.GetComponent<Light>().intensity = (float)midsValue;
                         }
@@ -129,7 +129,7 @@ namespace LightMixer.Scripts
                         }
                         break;
                     case 3:
-                        if ((float)highsValue < Max)
+                        if (highsValue < Max)
                         {
                             this.gameObject.GetComponent<Light>().intensity = (float)highsValue;
                         }
