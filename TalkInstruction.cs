@@ -51,7 +51,7 @@ public class TalkInstruction : MonoBehaviour
 	{
 		Debug.Log (TalkVal+" ....Talkkkkkk....");
 		// TalkVal must index into TalkArr1, so the array needs at least one entry.
-		StartCoroutine(  animateText(TalkArr1[TalkVal].ToString()) );
+		StartCoroutine(  animateText(TalkArr1[TalkVal]) );
 	}
 	
 	IEnumerator  animateText ( string strComplete  )    {
